@@ -20,10 +20,10 @@ namespace FenneVan
         private Label lblDescarga, lblExtra, lblInfo;
         private ListBox logBox;
 
-        private string baseImg = "https://cdn.novarealm.example/img/";
-        private string url = "https://cdn.novarealm.example/cliente/NovaRealm.zip";
+        private string baseImg = autodescargador.Properties.Settings.Default.baseImg;
+        private string url = autodescargador.Properties.Settings.Default.url;
         private string rutaZip = Path.Combine(Path.GetTempPath(), "NovaRealm.zip");
-        private string disco = Path.GetPathRoot(Environment.SystemDirectory);
+        private string disco = Path.GetPathRoot(Environment.SystemDirectory + Path.DirectorySeparatorChar);
 
         private Stopwatch reloj = new Stopwatch();
         private long lastBytes = 0;

@@ -12,5 +12,23 @@ namespace autodescargador.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://cdn.novarealm.example/img/")]
+        public string baseImg {
+            get {
+                return ((string)(this["baseImg"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://cdn.novarealm.example/cliente/NovaRealm.zip")]
+        public string url {
+            get {
+                return ((string)(this["url"]));
+            }
+        }
     }
 }
