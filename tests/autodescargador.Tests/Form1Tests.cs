@@ -117,6 +117,7 @@ namespace autodescargador.Tests
             string zip = Path.GetTempFileName();
             using (var wc = new WebClient()) wc.DownloadFile(cdn + "cliente/NovaRealm.zip", zip);
             ZipFile.ExtractToDirectory(zip, carpetaJuego);
+            File.Delete(zip);
             string registro = Path.Combine(carpetaJuego, "launcher.log");
 
             Clic("btnAccion");
