@@ -27,6 +27,7 @@ namespace FenneVan
 
         private Stopwatch reloj = new Stopwatch();
         private long lastBytes = 0;
+        private bool ocupado = false;
 
         private System.Windows.Forms.Timer animTimer = new System.Windows.Forms.Timer();
         private int animOffset = 0;
@@ -67,9 +68,11 @@ namespace FenneVan
         private void IniciarDescarga()
         {
             if (File.Exists(rutaZip)) File.Delete(rutaZip);
+            if (client != null) client.Dispose();
             client = new WebClient();
             client.Headers.Add("User-Agent", "Mozilla/5.0");
-            reloj.Start();
+            lastBytes = 0;
+            reloj.Restart();
 
             client.DownloadProgressChanged += (s, e) =>
             {
@@ -90,12 +93,20 @@ namespace FenneVan
 
             client.DownloadFileCompleted += (s, e) =>
             {
-                if (e.Error != null)
-                    MessageBox.Show("Error: " + e.Error.Message);
-                else
-                    Descomprimir();
+                try
+                {
+                    if (e.Error != null)
+                        MessageBox.Show("Error: " + e.Error.Message);
+                    else
+                        Descomprimir();
+                }
+                finally
+                {
+                    ocupado = false;
+                }
             };
 
+            ocupado = true;
             client.DownloadFileAsync(new Uri(url), rutaZip);
         }
 
@@ -174,6 +185,7 @@ namespace FenneVan
 
         private void btnAccion_Click(object sender, EventArgs e)
         {
+            if (ocupado) return;
             string exe = Path.Combine(carpetaJuego, "launcher.exe");
             if (!File.Exists(exe))
             {

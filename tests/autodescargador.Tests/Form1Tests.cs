@@ -95,8 +95,17 @@ namespace autodescargador.Tests
             Color jugar = ColorDe("btn_jugar.png");
 
             Clic("btnAccion");
+            object descarga = Campo<object>("client");
+            Clic("btnAccion");
+            Label lblExtra = Campo<Label>("lblExtra");
+            lblExtra.TextChanged += (s, e) => { if (lblExtra.Text.StartsWith("Extrayendo")) Clic("btnAccion"); };
             PictureBox btnAccion = Campo<PictureBox>("btnAccion");
-            Esperar(() => ColorDe(btnAccion) == jugar);
+            Esperar(() => form.IsDisposed || ColorDe(btnAccion) == jugar);
+
+            // Clicks during the download and the extraction start nothing.
+            Assert.False(form.IsDisposed);
+            Assert.Same(descarga, Campo<object>("client"));
+            Assert.False(File.Exists(Path.Combine(carpetaJuego, "launcher.log")));
 
             Assert.Equal("Descarga completa", Campo<Label>("lblDescarga").Text);
             Assert.Matches(@"^\d+[.,]\d / \d+[.,]\d MB - \S+ KB/s$", Campo<Label>("lblInfo").Text);
@@ -108,6 +117,11 @@ namespace autodescargador.Tests
                         || Directory.Exists(Path.Combine(carpetaJuego, entry.FullName)), entry.FullName);
             Assert.Contains("Extracción completa", Campo<ListBox>("logBox").Items.Cast<object>().Select(i => i.ToString()));
             Assert.Contains(Path.Combine(carpetaJuego, "launcher.exe"), File.ReadAllText(link));
+
+            // Once done, the button plays.
+            Clic("btnAccion");
+            Assert.True(form.IsDisposed);
+            Esperar(() => File.Exists(Path.Combine(carpetaJuego, "launcher.log")));
         }
 
         [Fact]
