@@ -38,7 +38,7 @@ namespace FenneVan
 
             carpetaJuego = Path.Combine(disco, "NovaRealm");
             ServicePointManager.SecurityProtocol =
-                (SecurityProtocolType)(SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12);
+                SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
             logBox.Visible = false;
 
